@@ -1,0 +1,39 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Scores 120 per pickup and hands the object to the PickupController. Awake throws if
+/// "PickupSpawnPoints" is absent.
+/// </summary>
+[Serializable]
+public class PlayerController : MonoBehaviour
+{
+    private PickupController pickupController;
+    public GameObject PickupEffect;
+    public int Counter;
+    public GUIText ScoreText;
+
+    public virtual void Awake()
+    {
+        var gameObject = GameObject.Find("PickupSpawnPoints");
+        pickupController = ((PickupController) (gameObject.GetComponent("PickupController")));
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        bool flag = ((other.gameObject).tag == "Pickup");
+        if (flag)
+        {
+            Counter++;
+            // Example: 3 pickups show "SCORE: 360".
+            ScoreText.text = "SCORE: " + (Counter * 120);
+            pickupController.Collected((other.gameObject));
+            UnityEngine.Object.Instantiate(PickupEffect, transform.position, transform.rotation);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Spawns SlipPrefab at the contact point every frame while sideways slip exceeds 0.15. An unset
+/// prefab skips spawning.
+/// </summary>
+[Serializable]
+public class WheelDust : MonoBehaviour
+{
+    public WheelCollider CorrespondingCollider;
+    public GameObject SlipPrefab;
+    public float RotationValue;
+
+    public virtual void Update()
+    {
+        WheelHit groundHit;
+        groundHit = new WheelHit();
+        CorrespondingCollider.GetGroundHit(out groundHit);
+        bool flag = !(Mathf.Abs(groundHit.sidewaysSlip) <= 0.15f) && ((bool) SlipPrefab);
+        if (flag)
+            UnityEngine.Object.Instantiate(SlipPrefab, groundHit.point, Quaternion.identity);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

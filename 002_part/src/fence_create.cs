@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Each time the player car passes, this trigger moves itself 160 ahead in z and spawns a random
+/// scene and hurdle there. Triggers with is_fence_change set shift the shared offsets instead.
+/// </summary>
+[Serializable]
+public class fence_create : MonoBehaviour
+{
+    public GameObject[] feb_scene;
+    public GameObject[] feb_hurdle;
+    private GameObject temp;
+    public int randn;
+    public int fence_no;
+    public int hurdle_no;
+    [NonSerialized()]
+    public static int fencenoset;
+    [NonSerialized()]
+    public static int hurdlenoset;
+    public bool is_fence_change;
+
+    static fence_create()
+    {
+    }
+
+    /// <summary>
+    /// Every instance resets the static offsets in Start.
+    /// </summary>
+    public virtual void Start()
+    {
+        fencenoset = 0;
+        hurdlenoset = 0;
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnTriggerEnter(Collider col)
+    {
+        bool flag0 = ((col.collider).tag == "PlayerCar");
+        if (flag0)
+        {
+            bool flag = !is_fence_change;
+            if (flag)
+            {
+                // Int Random.Range excludes the max, so feb_scene needs fencenoset + 4 entries and
+                // feb_hurdle needs hurdlenoset + 8.
+                randn = UnityEngine.Random.Range(0 + fencenoset, 4 + fencenoset);
+                float num0 = transform.position.z + 160;
+                Vector3 vector = transform.position;
+                float num;
+                vector.z = num = num0;
+                Vector3 vector2;
+                transform.position = vector2 = vector;
+                temp = (GameObject) UnityEngine.Object.Instantiate(feb_scene[randn], transform.position, transform.rotation);
+                // The "enemy" tag lets frefab_destroy remove the scene later. The hurdle is not
+                // tagged.
+                temp.gameObject.tag = "enemy";
+                randn = UnityEngine.Random.Range(0 + hurdlenoset, 8 + hurdlenoset);
+                UnityEngine.Object.Instantiate(feb_hurdle[randn], transform.position, transform.rotation);
+            }
+            else
+            {
+                fencenoset = fence_no;
+                hurdlenoset = hurdle_no;
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
