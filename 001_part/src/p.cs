@@ -127,10 +127,10 @@ public class p : MonoBehaviour
 				break;
 			case sPause.Replay:
 				Status.EnemyCount = 0;
-				Hunting_main_menu.levelNumber = Hunting_main_menu.levelNumber;
+				levelno.level_no = levelno.level_no;
 				Loaing_window.SetActive( true );
 				GameScene_window.SetActive( false );
-				// levelNumber is left as it is, so the same level loads again.
+				// level_no is left as it is, so the same level loads again.
 				Application.LoadLevel( "level_1_scene" );
 				break;
 			case sPause.Pause:

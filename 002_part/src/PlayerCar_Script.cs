@@ -172,6 +172,7 @@ public class PlayerCar_Script : MonoBehaviour
             {
                 is_gameover = true;
                 this.rigidbody.velocity = Vector3.zero;
+                StartCoroutine(set_gameobject());
             }
             Debug.Log("setspeed   = " + setspeed + "current gear  = " + CurrentGear);
             // setspeed is always 100, 30, 200 or 125, so this never divides by zero.
