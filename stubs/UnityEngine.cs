@@ -331,8 +331,7 @@ namespace UnityEngine
 
         static float Degrees(double radians)
         {
-            double degrees = Math.Round(radians * 180 / Math.PI, 4) % 360;
-            return (float) (degrees < 0 ? degrees + 360 : degrees);
+            return (float) ((Math.Round(radians * 180 / Math.PI, 4) % 360 + 360) % 360);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -756,7 +755,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Empties the scene and hands the level on to the host to build.
+        /// Empties the scene, hands the level on to the host to build, and starts its scripts.
         /// </summary>
         public static void Load(string level)
         {
@@ -764,27 +763,17 @@ namespace UnityEngine
             routines.Clear();
             destroys.Clear();
             OnLoadLevel(level);
+            Begin();
         }
 
         /// <summary>
-        /// One frame: Awake and then Start for scripts not yet started, in the order their objects
-        /// were made, FixedUpdate unless time stands still, Update, coroutines, delayed destroys;
-        /// then the frame's keys and touches are gone, and a level asked for is loaded.
+        /// One frame: scripts not yet started begin, FixedUpdate runs unless time stands still, then
+        /// Update, coroutines and delayed destroys; the frame's keys and touches are then gone, and a
+        /// level asked for is loaded.
         /// </summary>
         public static void Step()
         {
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken))
-            {
-                behaviour.awoken = true;
-                Call(behaviour, "Awake");
-            }
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
-            {
-                behaviour.started = true;
-                IEnumerator routine = Call(behaviour, "Start") as IEnumerator;
-                if (routine != null)
-                    behaviour.StartCoroutine(routine);
-            }
+            Begin();
             if (Time.timeScale > 0)
             {
                 foreach (MonoBehaviour behaviour in Behaviours())
@@ -813,6 +802,25 @@ namespace UnityEngine
                 string level = levelToLoad;
                 levelToLoad = null;
                 Load(level);
+            }
+        }
+
+        /// <summary>
+        /// Awake and then Start for the scripts not yet started, in the order their objects were made.
+        /// </summary>
+        static void Begin()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.awoken))
+            {
+                behaviour.awoken = true;
+                Call(behaviour, "Awake");
+            }
+            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            {
+                behaviour.started = true;
+                IEnumerator routine = Call(behaviour, "Start") as IEnumerator;
+                if (routine != null)
+                    behaviour.StartCoroutine(routine);
             }
         }
 
