@@ -15,6 +15,7 @@ public partial class Host
         selection.AddComponent<Animation>();
         GUITexture page = Make("Portion_gui").AddComponent<GUITexture>();
         Texture2D[] pages = Blanks("portion_Texture", 5);
+        page.texture = pages[0];
         Texture2D[] stars = Blanks("star_Texture", 4);
         GUIText[] labels = Enumerable.Range(1, 16).Select(n => Text("label" + n)).ToArray();
         GUITexture[] starPictures = Enumerable.Range(1, 16).Select(n => Make("star" + n).AddComponent<GUITexture>()).ToArray();
