@@ -143,8 +143,8 @@ public partial class Host
             return;
         }
         scene = level;
-        build();
         Console.WriteLine("loaded " + level);
+        build();
     }
 
     void NoScripts()

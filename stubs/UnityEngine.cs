@@ -730,7 +730,7 @@ namespace UnityEngine
     {
         public static List<GameObject> objects = new List<GameObject>();
         public static Action<string> OnLoadLevel;
-        public static string levelToLoad;
+        internal static string levelToLoad;
         public static bool quit;
         internal static List<Routine> routines = new List<Routine>();
         internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
@@ -847,7 +847,7 @@ namespace UnityEngine
         /// <summary>
         /// Calls a script's method by name, if it has one taking that many arguments.
         /// </summary>
-        public static object Call(MonoBehaviour behaviour, string methodName, params object[] args)
+        internal static object Call(MonoBehaviour behaviour, string methodName, params object[] args)
         {
             MethodInfo method = behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);

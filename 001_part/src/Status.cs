@@ -1,5 +1,5 @@
 /// <summary>
-/// Counts the enemies of a run; the in-game buttons reset it when they leave or replay a level.
+/// The enemy count, which the in-game buttons reset when they leave or replay a level.
 /// </summary>
 public class Status
 {
