@@ -197,6 +197,9 @@ public partial class Host
         Rigidbody body = shown.GetComponent<Rigidbody>();
         if (body)
             parts.Add("velocity " + body.velocity + " drag " + body.drag.ToString("0.###", CultureInfo.InvariantCulture) + " force " + body.force);
+        WheelCollider wheel = shown.GetComponent<WheelCollider>();
+        if (wheel)
+            parts.Add("wheel rpm " + wheel.rpm.ToString("0.##", CultureInfo.InvariantCulture) + " torque " + wheel.motorTorque.ToString("0.##", CultureInfo.InvariantCulture) + " steer " + wheel.steerAngle.ToString("0.##", CultureInfo.InvariantCulture));
         Transform at = shown.transform;
         parts.Add("position " + at.position + " rotation " + at.rotation.eulerAngles + " scale " + at.localScale);
         return shown.name + ": " + string.Join(", ", parts);
