@@ -199,7 +199,7 @@ public partial class Host
             parts.Add("velocity " + body.velocity + " drag " + body.drag.ToString("0.###", CultureInfo.InvariantCulture) + " force " + body.force);
         WheelCollider wheel = shown.GetComponent<WheelCollider>();
         if (wheel)
-            parts.Add("wheel rpm " + wheel.rpm.ToString("0.##", CultureInfo.InvariantCulture) + " torque " + wheel.motorTorque.ToString("0.##", CultureInfo.InvariantCulture) + " steer " + wheel.steerAngle.ToString("0.##", CultureInfo.InvariantCulture));
+            parts.Add(string.Format(CultureInfo.InvariantCulture, "wheel rpm {0:0.##} torque {1:0.##} steer {2:0.##}", wheel.rpm, wheel.motorTorque, wheel.steerAngle));
         Transform at = shown.transform;
         parts.Add("position " + at.position + " rotation " + at.rotation.eulerAngles + " scale " + at.localScale);
         return shown.name + ": " + string.Join(", ", parts);
