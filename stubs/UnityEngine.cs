@@ -367,6 +367,11 @@ namespace UnityEngine
             return (int) Math.Floor(f);
         }
 
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
+
         /// <summary>
         /// Like a plain lerp, but goes the short way round when the angles wrap at 360 degrees.
         /// </summary>

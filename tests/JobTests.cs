@@ -159,6 +159,8 @@ public class JobTests : Game
         Run("click next");
         Assert.Equal(2, PlayerPrefs.GetInt("Total_unlock_levels"));
         Assert.Equal("0", host.scene);
+        Run("pref Total_unlock_levels 5", "load level_1_scene", "click next");
+        Assert.Equal(5, PlayerPrefs.GetInt("Total_unlock_levels"));
         Run("load level_1_scene", "key Escape");
         Assert.True(Engine.quit);
     }

@@ -176,16 +176,20 @@ public class RuleTests : Game
         Assert.Equal("tex_break1", Picture("gui_break"));
         Run("touch 100 Stationary");
         Assert.Equal(1.5f, car.value1);
+        Run("platform Android", "pref simulation 1", "load playgame", "frames 1");
+        Assert.Equal(600 / 4.31f * 1.5f, Part<WheelCollider>("FrontLeftWheel").motorTorque, 0.01f);
     }
 
     [Fact]
-    public void PauseThenResumeRestoresTime()
+    public void PauseThenResumeOrReplayRestoresTime()
     {
         Run("load level_1_scene", "click pause", "click resume");
         Assert.Equal(1, Time.timeScale);
         Assert.True(Active("Play_window"));
         Assert.False(Active("window_Pause"));
         Assert.True(Active("bgSoundObj"));
+        Run("click pause", "click replay");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

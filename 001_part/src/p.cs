@@ -128,6 +128,8 @@ public class p : MonoBehaviour
 			case sPause.Replay:
 				Status.EnemyCount = 0;
 				levelno.level_no = levelno.level_no;
+				// Replay can be pressed on the pause window, so time is restored as for Main menu.
+				Time.timeScale = 1;
 				Loaing_window.SetActive( true );
 				GameScene_window.SetActive( false );
 				// level_no is left as it is, so the same level loads again.
@@ -148,8 +150,8 @@ public class p : MonoBehaviour
 				Time.timeScale = 1;
 				break;
 			case sPause.Next:
-				// The saved unlock count is replaced by Level_no + 1.
-				PlayerPrefs.SetInt( "Total_unlock_levels", Level_no + 1 );
+				// The saved unlock count is raised to Level_no + 1, never lowered.
+				PlayerPrefs.SetInt( "Total_unlock_levels", Mathf.Max( PlayerPrefs.GetInt( "Total_unlock_levels" ), Level_no + 1 ) );
 				Application.LoadLevel( 0 );
 				Time.timeScale = 1;
 				break;

@@ -190,10 +190,10 @@ public class PlayerCa : MonoBehaviour
                         value1 = 1.5f;
                         gui_break.texture = (Texture) tex_break[0];
                     }
-                    FrontLeftWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
-                    FrontRightWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
                 }
             }
+            FrontLeftWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
+            FrontRightWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
         }
         // Drag grows with speed and acts as a soft top speed. For example, 50 units/s gives a drag
         // of 0.2.
