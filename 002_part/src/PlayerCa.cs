@@ -67,12 +67,9 @@ public class PlayerCa : MonoBehaviour
         is_gameover = false;
         // Lowers the centre of mass to y = -1.5. centerOfMass returns a struct copy, so the copy
         // is edited and written back.
-        float num = -1.5f;
-        Vector3 vector = this.rigidbody.centerOfMass;
-        float num2;
-        vector.y = num2 = num;
-        Vector3 vector2;
-        this.rigidbody.centerOfMass = vector2 = vector;
+        Vector3 centerOfMass = this.rigidbody.centerOfMass;
+        centerOfMass.y = -1.5f;
+        this.rigidbody.centerOfMass = centerOfMass;
         // Integer math: a stored value of 0 gives 20, 50 gives 20 + 1500 / 100 = 35, and 100 gives
         // 50. Values below 4 add nothing.
         AccelerateVal = 20 + (30 * PlayerPrefs.GetInt("accelrometer")) / 100;
@@ -105,7 +102,7 @@ public class PlayerCa : MonoBehaviour
     {
         Timer += Time.deltaTime;
         // Counts down from 120 seconds. Nothing clamps it, so it goes negative after two minutes.
-        Total_timer = (int) (((float) Total_times) - Timer);
+        Total_timer = (int) (Total_times - Timer);
         // Example: a Timer of 125.7 gives minte 2 and seconds 5, shown as "02:05".
         seconds = (int) (Timer % 60);
         minte = (int) (Timer / 60);
@@ -113,48 +110,41 @@ public class PlayerCa : MonoBehaviour
         guit_Time.text = "Time         : " + str_time;
         // This is the rigidbody speed floored, with no unit conversion.
         guit_speed.text = "Km/h        : " + Mathf.FloorToInt(this.rigidbody.velocity.magnitude);
-        int num;
-        Touch[] touchArray;
-        int num2;
-        bool flag0 = PlayerPrefs.GetInt("simulation") == 0;
-        if (flag0)
+        if (PlayerPrefs.GetInt("simulation") == 0)
         {
             if (Input.touchCount > 0)
             {
-                num = 0;
-                touchArray = (Touch[]) Input.touches;
-                for (num2 = ((Array) touchArray).Length; num < num2; num++)
+                Touch[] touchArray = Input.touches;
+                for (int i = 0; i < touchArray.Length; i++)
                 {
                     // Touches left of centre brake (-1.5) and touches right of centre accelerate
                     // (+1.5). Stationary or ended touches leave a 0.005 creep. Every touch
                     // overwrites value1, so the last touch in the array wins.
-                    if (touchArray[num].phase == TouchPhase.Began || touchArray[num].phase == TouchPhase.Moved)
+                    if (touchArray[i].phase == TouchPhase.Began || touchArray[i].phase == TouchPhase.Moved)
                     {
                         // A touch exactly at the integer half width matches neither side and
                         // leaves value1 unchanged.
-                        bool flag = !(touchArray[num].position.x >= (Screen.width / 2));
-                        if (flag)
+                        if (touchArray[i].position.x < Screen.width / 2)
                         {
                             value1 = -1.5f;
-                            gui_race.texture = (Texture) tex_race[0];
-                            gui_break.texture = (Texture) tex_break[1];
+                            gui_race.texture = tex_race[0];
+                            gui_break.texture = tex_break[1];
                         }
                         else
                         {
-                            bool flag1 = !(touchArray[num].position.x <= (Screen.width / 2));
-                            if (flag1)
+                            if (touchArray[i].position.x > Screen.width / 2)
                             {
                                 value1 = 1.5f;
-                                gui_race.texture = (Texture) tex_race[1];
-                                gui_break.texture = (Texture) tex_break[0];
+                                gui_race.texture = tex_race[1];
+                                gui_break.texture = tex_break[0];
                             }
                         }
                     }
                     else
                     {
                         value1 = 0.005f;
-                        gui_race.texture = (Texture) tex_race[0];
-                        gui_break.texture = (Texture) tex_break[0];
+                        gui_race.texture = tex_race[0];
+                        gui_break.texture = tex_break[0];
                     }
                     // Torque falls as the ratio rises. For example, 600 / 2 * 1.5 = 450.
                     FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * value1;
@@ -166,34 +156,29 @@ public class PlayerCa : MonoBehaviour
         {
             // Simulation mode: the car accelerates unless a new or moving touch lies left of
             // centre, which brakes.
-            bool flag1 = Input.touchCount > 0;
-            if (flag1)
+            if (Input.touchCount > 0)
             {
-                int num0 = 0;
-                Touch[] touchArray0 = (Touch[]) Input.touches;
-                int num1 = ((Array) touchArray0).Length;
-                for (; num0 < num1; num0++)
+                Touch[] touchArray = Input.touches;
+                for (int i = 0; i < touchArray.Length; i++)
                 {
-                    bool flag2 = touchArray0[num0].phase == TouchPhase.Began || touchArray0[num0].phase == TouchPhase.Moved;
-                    if (flag2)
+                    if (touchArray[i].phase == TouchPhase.Began || touchArray[i].phase == TouchPhase.Moved)
                     {
                         gui_race.active = false;
-                        bool flag3 = !(touchArray0[num0].position.x >= (Screen.width / 2));
-                        if (flag3)
+                        if (touchArray[i].position.x < Screen.width / 2)
                         {
                             value1 = -1.5f;
-                            gui_break.texture = (Texture) tex_break[1];
+                            gui_break.texture = tex_break[1];
                         }
                     }
                     else
                     {
                         value1 = 1.5f;
-                        gui_break.texture = (Texture) tex_break[0];
+                        gui_break.texture = tex_break[0];
                     }
                 }
             }
-            FrontLeftWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
-            FrontRightWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * value1;
+            FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * value1;
+            FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * value1;
         }
         // Drag grows with speed and acts as a soft top speed. For example, 50 units/s gives a drag
         // of 0.2.
@@ -208,11 +193,10 @@ public class PlayerCa : MonoBehaviour
             this.audio.pitch = 2f;
         // Off Android, the keyboard axes overwrite the torque set by touch in this frame and steer
         // up to 10 degrees.
-        bool notMobile = !IsMobile();
-        if (notMobile)
+        if (!IsMobile())
         {
-            FrontLeftWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * Input.GetAxis("Vertical");
-            FrontRightWheel.motorTorque = (EngineTorque / ((float) GearRatio[CurrentGear])) * Input.GetAxis("Vertical");
+            FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical");
+            FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * Input.GetAxis("Vertical");
             FrontLeftWheel.steerAngle = 10 * Input.GetAxis("Horizontal");
             FrontRightWheel.steerAngle = 10 * Input.GetAxis("Horizontal");
         }
@@ -224,8 +208,7 @@ public class PlayerCa : MonoBehaviour
             FrontLeftWheel.steerAngle = AccelerateVal * dir.x;
             FrontRightWheel.steerAngle = AccelerateVal * dir.x;
         }
-        bool escapePressed = Input.GetKeyDown(KeyCode.Escape);
-        if (escapePressed)
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             window_Pause.active = true;
             // A timeScale of 0 freezes physics and makes deltaTime 0, so Timer stops until
@@ -241,36 +224,27 @@ public class PlayerCa : MonoBehaviour
     /// </summary>
     public virtual void ShiftGears()
     {
-        int num;
-        bool flag = !(EngineRPM < MaxEngineRPM);
-        if (flag)
+        if (EngineRPM >= MaxEngineRPM)
         {
-            num = CurrentGear;
             for (int i = 0; i < GearRatio.Length; i++)
             {
-                bool flag2 = !(FrontLeftWheel.rpm * GearRatio[i] >= MaxEngineRPM);
-                if (flag2)
+                if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
                 {
-                    num = i;
+                    CurrentGear = i;
                     break;
                 }
             }
-            CurrentGear = num;
         }
-        bool flag1 = !(EngineRPM > MinEngineRPM);
-        if (flag1)
+        if (EngineRPM <= MinEngineRPM)
         {
-            num = CurrentGear;
             for (int i = GearRatio.Length - 1; i >= 0; i--)
             {
-                bool flag3 = !(FrontLeftWheel.rpm * GearRatio[i] <= MinEngineRPM);
-                if (flag3)
+                if (FrontLeftWheel.rpm * GearRatio[i] > MinEngineRPM)
                 {
-                    num = i;
+                    CurrentGear = i;
                     break;
                 }
             }
-            CurrentGear = num;
         }
     }
 

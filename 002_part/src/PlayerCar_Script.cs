@@ -88,8 +88,7 @@ public class PlayerCar_Script : MonoBehaviour
 
     public virtual void start_engine()
     {
-        bool flag0 = PlayerPrefs.GetInt("sound") == 1;
-        if (flag0)
+        if (PlayerPrefs.GetInt("sound") == 1)
             this.audio.Play();
     }
 
@@ -104,11 +103,9 @@ public class PlayerCar_Script : MonoBehaviour
     public virtual void FixedUpdate()
     {
         // FixedUpdate does nothing while the static is_game_start is false, which Start sets.
-        bool flag = !is_game_start;
-        if (flag)
+        if (!is_game_start)
             return;
-        bool flag0 = is_gameover;
-        if (flag0)
+        if (is_gameover)
         {
             // After game over, the car is held still on every physics step.
             this.rigidbody.velocity = Vector3.zero;
@@ -116,44 +113,36 @@ public class PlayerCar_Script : MonoBehaviour
         else
         {
             // Example: 20 units/s over a 0.02 s step shows 100 and adds 0.0004 to distances.
-            velocitys = (this.rigidbody.velocity.magnitude * 5);
+            velocitys = this.rigidbody.velocity.magnitude * 5;
             distances = distances + (this.rigidbody.velocity.magnitude * Time.deltaTime) / 1000;
             text_distance.text = distances.ToString("F2") + string.Empty;
             text_velocity.text = Mathf.FloorToInt(velocitys) + string.Empty;
-            int num;
-            Touch[] touchArray;
-            int num2;
-            bool flag1 = Input.touchCount > 0;
-            if (flag1)
+            if (Input.touchCount > 0)
             {
-                num = 0;
-                touchArray = (Touch[]) Input.touches;
-                for (num2 = ((Array) touchArray).Length; num < num2; num++)
+                Touch[] touchArray = Input.touches;
+                for (int i = 0; i < touchArray.Length; i++)
                 {
                     // Here touch changes drag, not torque: braking sets 30, accelerating 200, and
                     // no new or moving touch 125. At 30 units/s these give drag of 1.0, 0.15 and
                     // 0.24.
-                    bool flag2 = touchArray[num].phase == TouchPhase.Began || touchArray[num].phase == TouchPhase.Moved;
-                    if (flag2)
+                    if (touchArray[i].phase == TouchPhase.Began || touchArray[i].phase == TouchPhase.Moved)
                     {
                         // A touch exactly at the integer half width changes nothing.
-                        bool flag3 = !(touchArray[num].position.x >= (Screen.width / 2));
-                        if (flag3)
+                        if (touchArray[i].position.x < Screen.width / 2)
                         {
                             value1 = -1.5f;
                             setspeed = 30;
-                            gui_race.texture = (Texture) tex_race[0];
-                            gui_break.texture = (Texture) tex_break[1];
+                            gui_race.texture = tex_race[0];
+                            gui_break.texture = tex_break[1];
                         }
                         else
                         {
-                            bool flag4 = !(touchArray[num].position.x <= (Screen.width / 2));
-                            if (flag4)
+                            if (touchArray[i].position.x > Screen.width / 2)
                             {
                                 value1 = 1.5f;
                                 setspeed = 200;
-                                gui_race.texture = (Texture) tex_race[1];
-                                gui_break.texture = (Texture) tex_break[0];
+                                gui_race.texture = tex_race[1];
+                                gui_break.texture = tex_break[0];
                             }
                         }
                     }
@@ -161,14 +150,13 @@ public class PlayerCar_Script : MonoBehaviour
                     {
                         value1 = 1.5f;
                         setspeed = 125;
-                        gui_race.texture = (Texture) tex_race[0];
-                        gui_break.texture = (Texture) tex_break[0];
+                        gui_race.texture = tex_race[0];
+                        gui_break.texture = tex_break[0];
                     }
                 }
             }
             // Zero speed ends the game only while an object named "Speedometer" exists.
-            bool stopped = !(this.rigidbody.velocity.magnitude > 0) && GameObject.Find("Speedometer") != null;
-            if (stopped)
+            if (this.rigidbody.velocity.magnitude <= 0 && GameObject.Find("Speedometer") != null)
             {
                 is_gameover = true;
                 this.rigidbody.velocity = Vector3.zero;
@@ -186,26 +174,21 @@ public class PlayerCar_Script : MonoBehaviour
             // Throttle is always full forward; speed is shaped only through drag.
             FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear];
             FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear];
-            bool notMobile = !IsMobile();
-            if (notMobile)
+            if (!IsMobile())
             {
                 // Keyboard: pushes sideways with a force of 100000 while x stays inside -5 to 5.
                 // Whenever the axis is not positive, including while steering left, the heading
                 // eases back toward 0.
-                bool flag4 = Input.GetAxis("Horizontal") >= 0;
-                if (!flag4)
+                if (Input.GetAxis("Horizontal") < 0)
                 {
-                    bool flag5 = !(this.transform.position.x <= -5);
-                    if (flag5)
+                    if (this.transform.position.x > -5)
                     {
                         this.rigidbody.AddForce(new Vector3(-1, 0, 0) * 100000);
                     }
                 }
-                bool flag6 = Input.GetAxis("Horizontal") <= 0;
-                if (!flag6)
+                if (Input.GetAxis("Horizontal") > 0)
                 {
-                    bool flag7 = !(this.transform.position.x >= 5);
-                    if (flag7)
+                    if (this.transform.position.x < 5)
                     {
                         this.rigidbody.AddForce(new Vector3(1, 0, 0) * 100000);
                     }
@@ -214,15 +197,11 @@ public class PlayerCar_Script : MonoBehaviour
                 {
                     // A factor of 5 * deltaTime removes about 10% of the yaw per 0.02 s step.
                     this.currentRotationAngle = Mathf.LerpAngle(this.transform.rotation.eulerAngles.y, 0, 5 * Time.deltaTime);
-                    float num0 = this.currentRotationAngle;
-                    Quaternion quaternion = this.transform.rotation;
-                    Vector3 vector = quaternion.eulerAngles;
-                    float y;
-                    vector.y = y = num0;
-                    Vector3 eulerAngles;
-                    quaternion.eulerAngles = eulerAngles = vector;
-                    Quaternion rotation;
-                    this.transform.rotation = rotation = quaternion;
+                    Quaternion rotation = this.transform.rotation;
+                    Vector3 eulerAngles = rotation.eulerAngles;
+                    eulerAngles.y = this.currentRotationAngle;
+                    rotation.eulerAngles = eulerAngles;
+                    this.transform.rotation = rotation;
                 }
             }
             else
@@ -230,15 +209,13 @@ public class PlayerCar_Script : MonoBehaviour
                 // dir.x = tilt * 100 * deltaTime / 2. At a 0.02 s step, a tilt of 0.1 gives 0.1,
                 // past the ±0.05 dead zone. Tilt pushes with 50000 and has no x limit.
                 dir.x = (((Input.acceleration.x * AccelerateVal) * Time.deltaTime) / 2);
-                bool tiltLeft = !(dir.x >= -0.05f);
-                if (tiltLeft)
+                if (dir.x < -0.05f)
                 {
                     this.rigidbody.AddForce(new Vector3(-1, 0, 0) * 50000);
                 }
                 else
                 {
-                    bool tiltRight = !(dir.x <= 0.05f);
-                    if (tiltRight)
+                    if (dir.x > 0.05f)
                     {
                         this.rigidbody.AddForce(new Vector3(1, 0, 0) * 50000);
                     }
@@ -246,12 +223,9 @@ public class PlayerCar_Script : MonoBehaviour
                     {
                         this.currentRotationAngle = Mathf.LerpAngle(this.transform.rotation.eulerAngles.y, 0, 0.5f * Time.deltaTime);
                         // Also zeroes pitch and roll, while yaw eases back by 1% per 0.02 s step.
-                        Vector3 eulerAngles = new Vector3(0, this.currentRotationAngle, 0);
-                        Quaternion quaternion = this.transform.rotation;
-                        Vector3 vector;
-                        quaternion.eulerAngles = vector = eulerAngles;
-                        Quaternion rotation;
-                        this.transform.rotation = rotation = quaternion;
+                        Quaternion rotation = this.transform.rotation;
+                        rotation.eulerAngles = new Vector3(0, this.currentRotationAngle, 0);
+                        this.transform.rotation = rotation;
                     }
                 }
             }
@@ -264,51 +238,40 @@ public class PlayerCar_Script : MonoBehaviour
     /// </summary>
     public virtual void ShiftGears()
     {
-        int num;
-        bool flag = !(EngineRPM < MaxEngineRPM);
-        if (flag)
+        if (EngineRPM >= MaxEngineRPM)
         {
-            num = CurrentGear;
             for (int i = 0; i < GearRatio.Length; i++)
             {
-                bool flag2 = !(FrontLeftWheel.rpm * GearRatio[i] >= MaxEngineRPM);
-                if (flag2)
+                if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
                 {
-                    num = i;
+                    CurrentGear = i;
                     break;
                 }
             }
-            CurrentGear = num;
         }
-        bool flag1 = !(EngineRPM > MinEngineRPM);
-        if (flag1)
+        if (EngineRPM <= MinEngineRPM)
         {
-            num = CurrentGear;
             for (int i = GearRatio.Length - 1; i >= 0; i--)
             {
-                bool flag3 = !(FrontLeftWheel.rpm * GearRatio[i] <= MinEngineRPM);
-                if (flag3)
+                if (FrontLeftWheel.rpm * GearRatio[i] > MinEngineRPM)
                 {
-                    num = i;
+                    CurrentGear = i;
                     break;
                 }
             }
-            CurrentGear = num;
         }
     }
 
     public virtual void OnTriggerEnter(Collider col)
     {
         // The coin is destroyed after it is counted, so later steps do not count it again.
-        bool flag0 = ((col.collider).tag == "coins");
-        if (flag0)
+        if (col.collider.tag == "coins")
         {
             no_coins++;
             text_coins.text = string.Empty + no_coins;
-            bool flag = PlayerPrefs.GetInt("sound") == 1;
-            if (flag)
+            if (PlayerPrefs.GetInt("sound") == 1)
                 this.audio.PlayOneShot(coins_sound);
-            UnityEngine.Object.Destroy((col.collider).gameObject);
+            UnityEngine.Object.Destroy(col.collider.gameObject);
         }
     }
 
@@ -338,8 +301,7 @@ public class PlayerCar_Script : MonoBehaviour
         // WaitForSeconds uses scaled time, so it never finishes while timeScale is 0.
         yield return new WaitForSeconds(2);
         // freqset is static, so the count carries across runs. It wraps to 0 once it passes 3.
-        bool flag = freqset > 3;
-        if (flag)
+        if (freqset > 3)
         {
             GameObject.Find("ads_airpush").SendMessage("Start_sTartaps");
             freqset = 0;
