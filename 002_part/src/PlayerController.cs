@@ -16,19 +16,17 @@ public class PlayerController : MonoBehaviour
 
     public virtual void Awake()
     {
-        var gameObject = GameObject.Find("PickupSpawnPoints");
-        pickupController = ((PickupController) (gameObject.GetComponent("PickupController")));
+        pickupController = (PickupController) GameObject.Find("PickupSpawnPoints").GetComponent("PickupController");
     }
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        bool flag = ((other.gameObject).tag == "Pickup");
-        if (flag)
+        if (other.gameObject.tag == "Pickup")
         {
             Counter++;
             // Example: 3 pickups show "SCORE: 360".
             ScoreText.text = "SCORE: " + (Counter * 120);
-            pickupController.Collected((other.gameObject));
+            pickupController.Collected(other.gameObject);
             UnityEngine.Object.Instantiate(PickupEffect, transform.position, transform.rotation);
         }
     }

@@ -15,25 +15,21 @@ public class WheelAlignment_Script : MonoBehaviour
     public virtual void Update()
     {
         RaycastHit hit;
-        hit = new RaycastHit();
         Vector3 wheelCenter = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
         // The ray covers suspension travel plus radius. A miss means the wheel hangs at full
         // extension.
-        bool flag0 = Physics.Raycast(wheelCenter, -CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius);
-        if (flag0)
+        if (Physics.Raycast(wheelCenter, -CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
             transform.position = hit.point + (CorrespondingCollider.transform.up * CorrespondingCollider.radius);
         else
             transform.position = wheelCenter - (CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance);
         transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0);
         // rpm * 6 is degrees per second (360 / 60). For example, 100 rpm turns 600 degrees per
         // second.
-        RotationValue = RotationValue + CorrespondingCollider.rpm * 6 * Time.deltaTime;
+        RotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
         WheelHit groundHit;
-        groundHit = new WheelHit();
         CorrespondingCollider.GetGroundHit(out groundHit);
         // Spawns one object every frame while slip exceeds 0.15, so a long skid creates many.
-        bool flag = !(Mathf.Abs(groundHit.sidewaysSlip) <= 0.15f) && ((bool) SlipPrefab);
-        if (flag)
+        if (Mathf.Abs(groundHit.sidewaysSlip) > 0.15f && SlipPrefab)
             UnityEngine.Object.Instantiate(SlipPrefab, groundHit.point, Quaternion.identity);
     }
 

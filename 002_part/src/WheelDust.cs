@@ -15,10 +15,8 @@ public class WheelDust : MonoBehaviour
     public virtual void Update()
     {
         WheelHit groundHit;
-        groundHit = new WheelHit();
         CorrespondingCollider.GetGroundHit(out groundHit);
-        bool flag = !(Mathf.Abs(groundHit.sidewaysSlip) <= 0.15f) && ((bool) SlipPrefab);
-        if (flag)
+        if (Mathf.Abs(groundHit.sidewaysSlip) > 0.15f && SlipPrefab)
             UnityEngine.Object.Instantiate(SlipPrefab, groundHit.point, Quaternion.identity);
     }
 

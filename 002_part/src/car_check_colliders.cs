@@ -21,8 +21,7 @@ public class car_check_colliders : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        bool flag = ((col.collider).tag == "hurdle");
-        if (flag)
+        if (col.collider.tag == "hurdle")
         {
             particals_effect.active = true;
             this.audio.Play();
@@ -31,12 +30,7 @@ public class car_check_colliders : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider col)
     {
-        bool flag0 = ((col.collider).tag == "hurdle");
-        if (!flag0)
-        {
-            flag0 = ((col.collider).tag == "wood");
-        }
-        if (flag0)
+        if (col.collider.tag == "hurdle" || col.collider.tag == "wood")
         {
             particals_effect.active = false;
             this.audio.Stop();

@@ -40,21 +40,16 @@ public class fence_create : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        bool flag0 = ((col.collider).tag == "PlayerCar");
-        if (flag0)
+        if (col.collider.tag == "PlayerCar")
         {
-            bool flag = !is_fence_change;
-            if (flag)
+            if (!is_fence_change)
             {
                 // Int Random.Range excludes the max, so feb_scene needs fencenoset + 4 entries and
                 // feb_hurdle needs hurdlenoset + 8.
                 randn = UnityEngine.Random.Range(0 + fencenoset, 4 + fencenoset);
-                float num0 = transform.position.z + 160;
-                Vector3 vector = transform.position;
-                float num;
-                vector.z = num = num0;
-                Vector3 vector2;
-                transform.position = vector2 = vector;
+                Vector3 position = transform.position;
+                position.z += 160;
+                transform.position = position;
                 temp = (GameObject) UnityEngine.Object.Instantiate(feb_scene[randn], transform.position, transform.rotation);
                 // The "enemy" tag lets frefab_destroy remove the scene later. The hurdle is not
                 // tagged.

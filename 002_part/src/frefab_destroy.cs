@@ -20,8 +20,7 @@ public class frefab_destroy : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        bool flag = ((col.collider).tag == "enemy");
-        if (flag)
+        if (col.collider.tag == "enemy")
             UnityEngine.Object.Destroy(col.gameObject);
     }
 

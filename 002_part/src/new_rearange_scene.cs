@@ -22,15 +22,11 @@ public class new_rearange_scene : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        bool flag = ((col.collider).tag == "PlayerCar");
-        if (flag)
+        if (col.collider.tag == "PlayerCar")
         {
-            float num0 = scene.transform.position.z + 2400;
-            Vector3 vector = scene.transform.position;
-            float num;
-            vector.z = num = num0;
-            Vector3 vector2;
-            scene.transform.position = vector2 = vector;
+            Vector3 position = scene.transform.position;
+            position.z += 2400;
+            scene.transform.position = position;
         }
     }
 
