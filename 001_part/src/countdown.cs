@@ -41,7 +41,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 	{
 		// Starting elapsed equal to tim makes the first beep and image fire on the first fixed
 		// step after star is set.
-		this.elapsed = ((float)2);
+		this.elapsed = 2;
 		this.factor = 0.01f;
 		this.number1 = true;
 		this.number2 = true;
@@ -50,7 +50,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 		this.sc = new UnityEngine.Vector3(1.5f, 1.5f, 1.5f);
 		// elapsed grows by twice the step time, so a tim of 2 gives one second per image. At a
 		// 0.02 s fixed step that is 50 steps.
-		this.tim = ((float)2);
+		this.tim = 2;
 	}
 
 	public virtual void Start()
@@ -75,7 +75,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 					this.audio.PlayOneShot(this.sound123);
 				this.scaleobject();
-				this.elapsed = ((float)0);
+				this.elapsed = 0;
 				this.number1 = false;
 				this.number2 = true;
 				this.number3 = false;
@@ -91,7 +91,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 					if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 						this.audio.PlayOneShot(this.sound123);
 					this.scaleobject();
-					this.elapsed = ((float)0);
+					this.elapsed = 0;
 					this.number1 = false;
 					this.number2 = false;
 					this.number3 = true;
@@ -100,22 +100,16 @@ public class Countdown : UnityEngine.MonoBehaviour
 				}
 				float x = this.transform.localScale.x - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleX = this.transform.localScale;
-				float newX = x;
-				scaleX.x = newX;
-				UnityEngine.Vector3 resultX = scaleX;
-				this.transform.localScale = resultX;
+				scaleX.x = x;
+				this.transform.localScale = scaleX;
 				float y = this.transform.localScale.y - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleY = this.transform.localScale;
-				float newY = y;
-				scaleY.y = newY;
-				UnityEngine.Vector3 resultY = scaleY;
-				this.transform.localScale = resultY;
+				scaleY.y = y;
+				this.transform.localScale = scaleY;
 				float z = this.transform.localScale.z - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleZ = this.transform.localScale;
-				float newZ = z;
-				scaleZ.z = newZ;
-				UnityEngine.Vector3 resultZ = scaleZ;
-				this.transform.localScale = resultZ;
+				scaleZ.z = z;
+				this.transform.localScale = scaleZ;
 			}
 			if (this.elapsed > this.tim)
 			{
@@ -124,7 +118,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 					if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 						this.audio.PlayOneShot(this.sound123);
 					this.scaleobject();
-					this.elapsed = ((float)0);
+					this.elapsed = 0;
 					this.number1 = false;
 					this.number2 = false;
 					this.number3 = false;
@@ -133,22 +127,16 @@ public class Countdown : UnityEngine.MonoBehaviour
 				}
 				float x2 = this.transform.localScale.x - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleX2 = this.transform.localScale;
-				float newX2 = x2;
-				scaleX2.x = newX2;
-				UnityEngine.Vector3 resultX2 = scaleX2;
-				this.transform.localScale = resultX2;
+				scaleX2.x = x2;
+				this.transform.localScale = scaleX2;
 				float y2 = this.transform.localScale.y - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleY2 = this.transform.localScale;
-				float newY2 = y2;
-				scaleY2.y = newY2;
-				UnityEngine.Vector3 resultY2 = scaleY2;
-				this.transform.localScale = resultY2;
+				scaleY2.y = y2;
+				this.transform.localScale = scaleY2;
 				float z2 = this.transform.localScale.z - UnityEngine.Time.deltaTime;
 				UnityEngine.Vector3 scaleZ2 = this.transform.localScale;
-				float newZ2 = z2;
-				scaleZ2.z = newZ2;
-				UnityEngine.Vector3 resultZ2 = scaleZ2;
-				this.transform.localScale = resultZ2;
+				scaleZ2.z = z2;
+				this.transform.localScale = scaleZ2;
 			}
 			// Go releases the car through startcarcontrol and turns on displayinfo.
 			if (this.elapsed > this.tim && this.number4)
@@ -156,7 +144,7 @@ public class Countdown : UnityEngine.MonoBehaviour
 				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 					this.audio.PlayOneShot(this.soundgo);
 				this.scaleobject();
-				this.elapsed = ((float)0);
+				this.elapsed = 0;
 				this.number4 = false;
 				UnityEngine.PlayerPrefs.SetInt("startcarcontrol", 1);
 				this.renderer.material.SetTexture("_MainTex", this.countdown[3]);
@@ -187,22 +175,16 @@ public class Countdown : UnityEngine.MonoBehaviour
 		{
 			float x = this.transform.localScale.x - UnityEngine.Time.deltaTime;
 			UnityEngine.Vector3 scaleX = this.transform.localScale;
-			float newX = x;
-			scaleX.x = newX;
-			UnityEngine.Vector3 resultX = scaleX;
-			this.transform.localScale = resultX;
+			scaleX.x = x;
+			this.transform.localScale = scaleX;
 			float y = this.transform.localScale.y - UnityEngine.Time.deltaTime;
 			UnityEngine.Vector3 scaleY = this.transform.localScale;
-			float newY = y;
-			scaleY.y = newY;
-			UnityEngine.Vector3 resultY = scaleY;
-			this.transform.localScale = resultY;
+			scaleY.y = y;
+			this.transform.localScale = scaleY;
 			float z = this.transform.localScale.z - UnityEngine.Time.deltaTime;
 			UnityEngine.Vector3 scaleZ = this.transform.localScale;
-			float newZ = z;
-			scaleZ.z = newZ;
-			UnityEngine.Vector3 resultZ = scaleZ;
-			this.transform.localScale = resultZ;
+			scaleZ.z = z;
+			this.transform.localScale = scaleZ;
 		}
 	}
 
