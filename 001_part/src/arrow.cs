@@ -66,8 +66,7 @@ public class arrow : MonoBehaviour
 		}
 		total_level_unlock = PlayerPrefs.GetInt( "Total_unlock_levels" );
 		Debug.Log( RuntimeServices.op_Addition( "Total_unlock_levels=", total_level_unlock ) );
-		int a = new int();
-		for ( a = 0; a < levelno_gui.Length; a += 1 )
+		for ( int a = 0; a < levelno_gui.Length; a += 1 )
 		{
 			// Slot label example: with 12 slots on page 2, slot 0 shows 1 + 2 * 12 = 25.
 			levelno_gui[ a ].text = RuntimeServices.op_Addition( string.Empty, a + 1 + portion_no * levelno_gui.Length );
@@ -101,8 +100,7 @@ public class arrow : MonoBehaviour
 	{
 		if ( Input.touchCount > 0 )
 		{
-			int a = 0;
-			for ( ; a < Input.touchCount; a += 1 )
+			for ( int a = 0; a < Input.touchCount; a += 1 )
 			{
 				Touch touch = Input.GetTouch( a );
 				// Pressing only highlights the button and plays the sound. The action runs only

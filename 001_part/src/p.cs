@@ -127,7 +127,6 @@ public class p : MonoBehaviour
 				break;
 			case sPause.Replay:
 				Status.EnemyCount = 0;
-				levelno.level_no = levelno.level_no;
 				// Replay can be pressed on the pause window, so time is restored as for Main menu.
 				Time.timeScale = 1;
 				Loaing_window.SetActive( true );
