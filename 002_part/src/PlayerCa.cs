@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Drives the car from touch, tilt or keyboard, picks gears from wheel rpm, sets engine pitch, and

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Each time the player car passes, this trigger moves itself 160 ahead in z and spawns a random

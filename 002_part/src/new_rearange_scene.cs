@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// On each player contact, moves scene 2400 ahead in z, reusing the same piece instead of spawning
